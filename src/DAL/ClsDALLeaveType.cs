@@ -34,7 +34,7 @@ namespace PayTimeAndroService.DAL
             }
         }
 
-        public bool UpdateLeaveType(PayTimeAndroService.BAL.ClsBALLeaveType ObjClsBALLeaveType)
+        public bool UpdateLeaveType(BAL.ClsBALLeaveType ObjClsBALLeaveType)
         {
             try
             {

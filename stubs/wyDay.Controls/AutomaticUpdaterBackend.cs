@@ -1,0 +1,60 @@
+// Stand-in for wyDay's AutomaticUpdater (wyDay.Controls.AutomaticUpdaterBackend), which no package registry serves.
+// There is no update server here: a check for updates ends in UpdateFailed, as a check that can't reach its server does.
+using System;
+
+namespace wyDay.Controls
+{
+    public enum UpdateType { Automatic }
+
+    public enum UpdateStepOn { Nothing, UpdateReadyToInstall }
+
+    public class SuccessArgs : EventArgs
+    {
+        public string Version { get; set; }
+    }
+
+    public class FailArgs : EventArgs
+    {
+        public string ErrorTitle { get; set; }
+        public string ErrorMessage { get; set; }
+    }
+
+    public delegate void SuccessHandler(object sender, SuccessArgs e);
+
+    public delegate void FailHandler(object sender, FailArgs e);
+
+    public class AutomaticUpdaterBackend
+    {
+        public string GUID { get; set; }
+        public UpdateType UpdateType { get; set; }
+        public string ServiceName { get; set; }
+        public bool ClosingForInstall { get; private set; }
+        public UpdateStepOn UpdateStepOn { get; private set; }
+
+        public event EventHandler ReadyToBeInstalled;
+        public event SuccessHandler UpdateSuccessful;
+        public event SuccessHandler UpToDate;
+        public event FailHandler UpdateFailed;
+
+        public void Initialize()
+        {
+        }
+
+        public void AppLoaded()
+        {
+        }
+
+        public bool ForceCheckForUpdate()
+        {
+            if (UpdateFailed != null)
+            {
+                UpdateFailed(this, new FailArgs { ErrorTitle = "Update check failed", ErrorMessage = "No update server for " + ServiceName + " (" + GUID + ")." });
+            }
+            return false;
+        }
+
+        public void InstallNow()
+        {
+        }
+    }
+}
