@@ -21,5 +21,6 @@ echo "Data Source=127.0.0.1,$SQLPORT;Initial Catalog=PayTime;User ID=sa;Password
 ln -sf /usr/lib/mono/4.5/mono-service.exe "$BIN/mono-service.exe"
 rm -f "$RUN/service.lock"
 sleep 2
-MONO_IOMAP=all mono "$BIN/mono-service.exe" -l:"$RUN/service.lock" -d:"$BIN" PayTimeAndroService.exe
+MONO_IOMAP=all nohup mono "$BIN/mono-service.exe" -l:"$RUN/service.lock" -d:"$BIN" PayTimeAndroService.exe > "$RUN/service.log" 2>&1 &
+sleep 2
 echo "started: service pid $(cat "$RUN/service.lock" 2>/dev/null), stand-ins $(cat "$RUN/sqlserver.pid") $(cat "$RUN/cloudserver.pid")"
