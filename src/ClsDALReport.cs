@@ -104,12 +104,9 @@ namespace PayTimeAndroService
         {
             try
             {
-                db = new SqlDatabase(ClsGlobal.LocalConStr);
-                dbCmd = db.GetStoredProcCommand("Update_Holiday");
-                dbCmd.CommandTimeout = 0;
-                db.AddInParameter(dbCmd, "@XMLData", DbType.Xml, ObjClsBALReport.XmlHoliday);
-                db.ExecuteNonQuery(dbCmd);
-                return true;
+                BAL.ClsBALHoliday ObjClsBALHoliday = new BAL.ClsBALHoliday();
+                ObjClsBALHoliday.XMLMastCode = ObjClsBALReport.XmlHoliday;
+                return new DAL.ClsDALHoliday().UpdateHoliday(ObjClsBALHoliday);
             }
             catch (Exception ex)
             {

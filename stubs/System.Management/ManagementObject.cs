@@ -16,8 +16,9 @@ namespace System.Management
         {
             if (path.StartsWith("win32_logicaldisk", StringComparison.OrdinalIgnoreCase))
             {
-                // the volume's serial: the first eight hex digits of this machine's id
-                properties.Add("VolumeSerialNumber", File.ReadAllText("/etc/machine-id").Trim().Substring(0, 8).ToUpperInvariant());
+                // the volume's serial: the first eight hex digits of this machine's id (of this boot's, where the machine has none)
+                string id = File.Exists("/etc/machine-id") ? "/etc/machine-id" : "/proc/sys/kernel/random/boot_id";
+                properties.Add("VolumeSerialNumber", File.ReadAllText(id).Trim().Substring(0, 8).ToUpperInvariant());
             }
         }
 
