@@ -79,7 +79,7 @@ namespace PayTimeAndroService.Tests
             using (StandIns Env = new StandIns())
             {
                 string Today = DateTime.Today.ToString("yyyy-MM-dd 00:00:00");
-                Env.Query("DELETE FROM tblDailyAttendance; INSERT INTO tblDailyAttendance (EmpCode, AttnDate, InTime, OutTime, WorkHrs, Status) VALUES (1, '" + Today + "', '09:00', '18:00', 9, 'P'); INSERT INTO tblDailyAttendance (EmpCode, AttnDate, Status) VALUES (2, '" + Today + "', 'A')");
+                Env.Query("DELETE FROM tblDailyAttendance; INSERT INTO tblDailyAttendance (EmpCode, AttnDate, InTime, OutTime, WorkHrs, Status) VALUES (1, '" + Today + "', '09:00', '18:00', 9, 'P'); INSERT INTO tblDailyAttendance (EmpCode, AttnDate, WorkHrs, Status) VALUES (2, '" + Today + "', 4.5, 'A')");
 
                 Sync();
 
@@ -94,6 +94,7 @@ namespace PayTimeAndroService.Tests
                 Assert.Contains("<PresentDays>0</PresentDays>", Monthly[0]);
                 Assert.Contains("<PresentDays>1</PresentDays>", Monthly[2]);
                 Assert.Contains("<AbsentDays>1</AbsentDays>", Monthly[3]);
+                Assert.Contains("<WorkHrs>4.5</WorkHrs>", Monthly[3]);
             }
         }
 

@@ -305,6 +305,7 @@ namespace PayTimeSqlServer
                             {
                                 row[i] = reader.IsDBNull(i) ? null : reader.GetValue(i);
                                 if (rs.Types[i] == null && row[i] != null) rs.Types[i] = row[i] is int ? typeof(long) : row[i].GetType();
+                                else if (rs.Types[i] == typeof(long) && row[i] is double && DeclaredType(reader.GetDataTypeName(i), out _) == null) rs.Types[i] = typeof(double);
                             }
                             rs.Rows.Add(row);
                         }
