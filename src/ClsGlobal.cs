@@ -18,7 +18,13 @@ namespace PayTimeAndroService
                 SW.Flush();
                 SW.Close();
             }
-            catch { }
+            catch
+            {
+                if (SW != null)
+                {
+                    try { SW.Close(); } catch { }
+                }
+            }
         }
 
         public static void WriteEventLog(string EventMsg)
@@ -31,7 +37,13 @@ namespace PayTimeAndroService
                 SW.Flush();
                 SW.Close();
             }
-            catch { }
+            catch
+            {
+                if (SW != null)
+                {
+                    try { SW.Close(); } catch { }
+                }
+            }
         }
     }
 }

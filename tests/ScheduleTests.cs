@@ -12,6 +12,11 @@ namespace PayTimeAndroService.Tests
         private static readonly string[] DayNames = { "Sunday", "Monday", "Tuesday", "Wednesday", "Thrusday", "Friday", "Saturday" };
         private static readonly string[] WeekNumbers = { "First", "Second", "Third", "Fourth", "Fifth" };
 
+        private static string WeeklyColumn(DateTime Day)
+        {
+            return "Frq_Weekly_" + (Day.DayOfWeek == DayOfWeek.Wednesday ? "Wendesday" : DayNames[(int)Day.DayOfWeek]);
+        }
+
         private static void Tick(StandIns Env)
         {
             PayTimeAndroService Service = new PayTimeAndroService();
@@ -48,12 +53,53 @@ namespace PayTimeAndroService.Tests
                 }
                 DateTime Now = DateTime.Now;
                 Env.Query("UPDATE tblScheduler SET SchedulerType = 'Recuring on Specified Time', Frq_Occurs = '" + Occurs + "', Durat_SDate = '" + Now.ToString("yyyy-MM-dd 00:00:00")
-                    + "', Frq_Weekly_" + (Now.DayOfWeek == DayOfWeek.Wednesday ? "Wendesday" : DayNames[(int)Now.DayOfWeek]) + " = 1, Frq_Mnthly_ChkDays = " + OnDayOfMonth + ", Frq_Mntly_Days = " + Now.Day
+                    + "', " + WeeklyColumn(Now) + " = 1, Frq_Mnthly_ChkDays = " + OnDayOfMonth + ", Frq_Mntly_Days = " + Now.Day
                     + ", Frq_Mntly_WeekNo = '" + WeekNumbers[(Now.Day - 1) / 7] + "', Frq_Mntly_WeekName = '" + DayNames[(int)Now.DayOfWeek] + "', DFrq_ChkOccursOnce = 1, DFrq_OccursOnce_Time = '" + Now.ToString("yyyy-MM-dd HH:mm:00") + "'");
                 Tick(Env);
                 Assert.Single(Env.Received("SayHello"));
 
                 Env.Query("UPDATE tblScheduler SET DFrq_OccursOnce_Time = '" + Now.AddHours(1).ToString("yyyy-MM-dd HH:mm:00") + "'");
+                Tick(Env);
+                Assert.Single(Env.Received("SayHello"));
+            }
+        }
+
+        [Fact]
+        public void WeeklyFiresOnceAndOnlyOnASelectedWeekday()
+        {
+            using (StandIns Env = new StandIns())
+            {
+                if (DateTime.Now.Second > 50)
+                {
+                    Thread.Sleep(11000);
+                }
+                DateTime Now = DateTime.Now;
+                Env.Query("UPDATE tblScheduler SET SchedulerType = 'Recuring on Specified Time', Frq_Occurs = 'Weekly', Durat_SDate = '" + Now.ToString("yyyy-MM-dd 00:00:00") + "', "
+                    + WeeklyColumn(Now.AddDays(1)) + " = 1, DFrq_ChkOccursOnce = 1, DFrq_OccursOnce_Time = '" + Now.ToString("yyyy-MM-dd HH:mm:00") + "'");
+                Tick(Env);
+                Assert.Empty(Env.Received("SayHello"));
+
+                Env.Query("UPDATE tblScheduler SET " + WeeklyColumn(Now) + " = 1");
+                Tick(Env);
+                Assert.Single(Env.Received("SayHello"));
+            }
+        }
+
+        [Fact]
+        public void EveryScheduleRowIsCheckedWithItsOwnTimes()
+        {
+            using (StandIns Env = new StandIns())
+            {
+                if (DateTime.Now.Second > 50)
+                {
+                    Thread.Sleep(11000);
+                }
+                DateTime Now = DateTime.Now;
+                Env.Query("UPDATE tblScheduler SET SchedulerType = 'Recuring on Specified Time', Frq_Occurs = 'Daily', Durat_SDate = '" + Now.ToString("yyyy-MM-dd 00:00:00")
+                    + "', DFrq_ChkOccursOnce = 1, DFrq_OccursOnce_Time = '" + Now.ToString("yyyy-MM-dd HH:mm:00") + "'");
+                Env.Query("INSERT INTO tblScheduler (SchedulerName, SchedulerType, Frq_Occurs, Durat_SDate, Durat_EDate, DFrq_ChkOccursOnce, DFrq_OccursEry_Type, DFrq_OccursEry_Times, DFrq_OccursOnce_Time, DFrq_OccrusEry_STime, DFrq_OccursEry_ETime, DFrq_Chk_OccursEry_ETime) VALUES ('Later', 'Recuring on Specified Time', 'Daily', '"
+                    + Now.ToString("yyyy-MM-dd 00:00:00") + "', '" + Now.ToString("yyyy-MM-dd 00:00:00") + "', 0, 'Minute(s)', 30, '" + Now.ToString("yyyy-MM-dd HH:mm:00") + "', '"
+                    + Now.AddHours(1).ToString("yyyy-MM-dd HH:mm:00") + "', '" + Now.AddHours(2).ToString("yyyy-MM-dd HH:mm:00") + "', 1)");
                 Tick(Env);
                 Assert.Single(Env.Received("SayHello"));
             }
@@ -75,10 +121,7 @@ namespace PayTimeAndroService.Tests
                 List<string> Times = new List<string>();
                 for (int j = 0; j <= Timing.GetUpperBound(1); j++)
                 {
-                    if (Timing[0, j] != default(DateTime))
-                    {
-                        Times.Add(Timing[0, j].ToString("HH:mm"));
-                    }
+                    Times.Add(Timing[0, j].ToString("HH:mm"));
                 }
                 Assert.Equal(Expected, string.Join(" ", Times));
             }

@@ -8,10 +8,10 @@ using Xunit;
 
 namespace PayTimeAndroService.Tests
 {
-    // J1: the program started under mono-service as start.sh starts it, from the tests' program folder.
+    // J1 and J10: the program started under mono-service as start.sh starts it, from the tests' program folder, then stopped.
     public class ServiceStartTests
     {
-        private static string RunService(StandIns Env)
+        private static string RunService(StandIns Env, out bool Stopped)
         {
             string Link = Path.Combine(StandIns.Bin, "mono-service.exe");
             Process.Start("ln", "-sf /usr/lib/mono/4.5/mono-service.exe " + Link).WaitForExit();
@@ -32,8 +32,13 @@ namespace PayTimeAndroService.Tests
             }
             finally
             {
-                Service.Kill();
-                Service.WaitForExit(5000);
+                Process.Start("kill", Service.Id.ToString()).WaitForExit();
+                Stopped = Service.WaitForExit(20000);
+                if (!Stopped)
+                {
+                    Service.Kill();
+                    Service.WaitForExit(5000);
+                }
             }
         }
 
@@ -47,11 +52,13 @@ namespace PayTimeAndroService.Tests
         {
             using (StandIns Env = new StandIns(false))
             {
-                string Log = RunService(Env);
+                bool Stopped;
+                string Log = RunService(Env, out Stopped);
 
                 Assert.Contains("PayTime Andro Service Started", Log);
                 Assert.Contains("Number of Scheduler :1", Log);
                 Assert.Equal("1,2", Versions(Env));
+                Assert.True(Stopped, "the service's process did not end when it was stopped");
             }
         }
 
@@ -62,11 +69,11 @@ namespace PayTimeAndroService.Tests
             {
                 Env.Query("CREATE TABLE tblAndroServiceVersion (PatchNumber INT NOT NULL, PatchDate DATETIME NOT NULL DEFAULT GETDATE())");
 
-                RunService(Env);
+                RunService(Env, out _);
                 Assert.Equal("1", Versions(Env));
-                RunService(Env);
+                RunService(Env, out _);
                 Assert.Equal("1,2", Versions(Env));
-                RunService(Env);
+                RunService(Env, out _);
                 Assert.Equal("1,2", Versions(Env));
             }
         }

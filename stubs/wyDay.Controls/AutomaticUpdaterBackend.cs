@@ -1,5 +1,5 @@
 // Stand-in for wyDay's AutomaticUpdater (wyDay.Controls.AutomaticUpdaterBackend), which no package registry serves.
-// There is no update server here: a check for updates ends in UpdateFailed, as a check that can't reach its server does.
+// There is no update server here: a check for updates ends in CheckingFailed, as a check that can't reach its server does.
 using System;
 
 namespace wyDay.Controls
@@ -35,6 +35,8 @@ namespace wyDay.Controls
         public event SuccessHandler UpdateSuccessful;
         public event SuccessHandler UpToDate;
         public event FailHandler UpdateFailed;
+        public event FailHandler CheckingFailed;
+        public event FailHandler DownloadingOrExtractingFailed;
 
         public void Initialize()
         {
@@ -46,9 +48,9 @@ namespace wyDay.Controls
 
         public bool ForceCheckForUpdate()
         {
-            if (UpdateFailed != null)
+            if (CheckingFailed != null)
             {
-                UpdateFailed(this, new FailArgs { ErrorTitle = "Update check failed", ErrorMessage = "No update server for " + ServiceName + " (" + GUID + ")." });
+                CheckingFailed(this, new FailArgs { ErrorTitle = "Update check failed", ErrorMessage = "No update server for " + ServiceName + " (" + GUID + ")." });
             }
             return false;
         }
