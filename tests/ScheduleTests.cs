@@ -17,6 +17,16 @@ namespace PayTimeAndroService.Tests
             return "Frq_Weekly_" + (Day.DayOfWeek == DayOfWeek.Wednesday ? "Wendesday" : DayNames[(int)Day.DayOfWeek]);
         }
 
+        // now, with time enough left in the minute for the schedule to be checked in it
+        private static DateTime NowWithTheMinuteAhead()
+        {
+            if (DateTime.Now.Second > 50)
+            {
+                Thread.Sleep(11000);
+            }
+            return DateTime.Now;
+        }
+
         private static void Tick(StandIns Env)
         {
             PayTimeAndroService Service = new PayTimeAndroService();
@@ -47,11 +57,7 @@ namespace PayTimeAndroService.Tests
         {
             using (StandIns Env = new StandIns())
             {
-                if (DateTime.Now.Second > 50)
-                {
-                    Thread.Sleep(11000);
-                }
-                DateTime Now = DateTime.Now;
+                DateTime Now = NowWithTheMinuteAhead();
                 Env.Query("UPDATE tblScheduler SET SchedulerType = 'Recuring on Specified Time', Frq_Occurs = '" + Occurs + "', Durat_SDate = '" + Now.ToString("yyyy-MM-dd 00:00:00")
                     + "', " + WeeklyColumn(Now) + " = 1, Frq_Mnthly_ChkDays = " + OnDayOfMonth + ", Frq_Mntly_Days = " + Now.Day
                     + ", Frq_Mntly_WeekNo = '" + WeekNumbers[(Now.Day - 1) / 7] + "', Frq_Mntly_WeekName = '" + DayNames[(int)Now.DayOfWeek] + "', DFrq_ChkOccursOnce = 1, DFrq_OccursOnce_Time = '" + Now.ToString("yyyy-MM-dd HH:mm:00") + "'");
@@ -69,11 +75,7 @@ namespace PayTimeAndroService.Tests
         {
             using (StandIns Env = new StandIns())
             {
-                if (DateTime.Now.Second > 50)
-                {
-                    Thread.Sleep(11000);
-                }
-                DateTime Now = DateTime.Now;
+                DateTime Now = NowWithTheMinuteAhead();
                 Env.Query("UPDATE tblScheduler SET SchedulerType = 'Recuring on Specified Time', Frq_Occurs = 'Weekly', Durat_SDate = '" + Now.ToString("yyyy-MM-dd 00:00:00") + "', "
                     + WeeklyColumn(Now.AddDays(1)) + " = 1, DFrq_ChkOccursOnce = 1, DFrq_OccursOnce_Time = '" + Now.ToString("yyyy-MM-dd HH:mm:00") + "'");
                 Tick(Env);
@@ -90,11 +92,7 @@ namespace PayTimeAndroService.Tests
         {
             using (StandIns Env = new StandIns())
             {
-                if (DateTime.Now.Second > 50)
-                {
-                    Thread.Sleep(11000);
-                }
-                DateTime Now = DateTime.Now;
+                DateTime Now = NowWithTheMinuteAhead();
                 Env.Query("UPDATE tblScheduler SET SchedulerType = 'Recuring on Specified Time', Frq_Occurs = 'Daily', Durat_SDate = '" + Now.ToString("yyyy-MM-dd 00:00:00")
                     + "', DFrq_ChkOccursOnce = 1, DFrq_OccursOnce_Time = '" + Now.ToString("yyyy-MM-dd HH:mm:00") + "'");
                 Env.Query("INSERT INTO tblScheduler (SchedulerName, SchedulerType, Frq_Occurs, Durat_SDate, Durat_EDate, DFrq_ChkOccursOnce, DFrq_OccursEry_Type, DFrq_OccursEry_Times, DFrq_OccursOnce_Time, DFrq_OccrusEry_STime, DFrq_OccursEry_ETime, DFrq_Chk_OccursEry_ETime) VALUES ('Later', 'Recuring on Specified Time', 'Daily', '"
