@@ -2,9 +2,7 @@ namespace PayTimeAndroService.BAL
 {
     public class ClsMonthly
     {
-        private string
-            
-            _XmlStr;
+        private string _XmlStr;
 
         public string XmlStr
         {

@@ -8,14 +8,12 @@ namespace PayTimeAndroService.DAL
 
     public class ClsDALLeaveType
     {
-        // Fields
         private Database db;
         private DbCommand dbCmd;
         private DataSet ds;
         private DbConnection cn;
         private DbTransaction tran;
 
-        // Methods
         public DataSet GetLeaveType(long CompCode)
         {
             try
