@@ -6,7 +6,7 @@ using Xunit;
 
 namespace PayTimeAndroService.Tests
 {
-    // J7, J8: attendance corrections and leaves applied for on the phones come down into the PayTime tables.
+    // Attendance corrections and leaves applied for on the phones come down into the PayTime tables.
     public class DownloadTests
     {
         private static void Sync()

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace PayTimeAndroService.Tests
 {
-    // J3: hardware id, SIC and company details to SayHello; the company code that comes back goes with every upload.
+    // Hardware id, SIC and company details to SayHello; the company code that comes back goes with every upload.
     public class HandshakeTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace PayTimeAndroService.Tests
 {
-    // J2: the schedule loaded by SchedulerOnLoad and checked by tmrSyncData, each sync starting with SayHello.
+    // The schedule loaded by SchedulerOnLoad and checked by tmrSyncData, each sync starting with SayHello.
     public class ScheduleTests
     {
         private static readonly string[] DayNames = { "Sunday", "Monday", "Tuesday", "Wednesday", "Thrusday", "Friday", "Saturday" };

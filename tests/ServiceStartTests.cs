@@ -8,7 +8,7 @@ using Xunit;
 
 namespace PayTimeAndroService.Tests
 {
-    // J1 and J10: the program started under mono-service as start.sh starts it, from the tests' program folder, then stopped.
+    // The program started under mono-service as start.sh starts it, from the tests' program folder, then stopped.
     public class ServiceStartTests
     {
         private static string RunService(StandIns Env, out bool Stopped)

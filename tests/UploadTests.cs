@@ -5,7 +5,7 @@ using Xunit;
 
 namespace PayTimeAndroService.Tests
 {
-    // J4, J5, J6, J9: what one SyncData run sends up, and what it marks synced.
+    // What one SyncData run sends up, and what it marks synced.
     public class UploadTests
     {
         private static readonly string[] Masters = { "tblLeaveTypeMaster", "tblCompanyMaster", "tblBranchMaster", "tblLeaveOpening", "tblTransactionYear", "tblLeaveEncashCarry", "tblLeave", "tblHolidayMaster" };
